@@ -85,7 +85,7 @@ namespace Shell.NET.Decho
         StdOut.SetForeground((ConsoleColor)Enum.Parse(typeof(ConsoleColor), color, true));
       }
       string outputfmt = "{1}";
-      string prefix = "";
+      string text = "";
       if (!GetOption('D').Equals(""))
       {
         // -D takes precedence over -d; for example "-D HH:mm" yields "{0:HH:mm}: {1}".
@@ -98,13 +98,13 @@ namespace Shell.NET.Decho
       // Joins the arguments with single spaces; with none, only the date and newline are written.
       foreach (string val in m_opttail)
       {
-        if (prefix.Length > 0)
-          prefix += " ";
-        prefix += val;
+        if (text.Length > 0)
+          text += " ";
+        text += val;
       }
 
       // The date is always passed but only shown when the format refers to {0}.
-      StdOut.Write(outputfmt, DateTime.Now, prefix);
+      StdOut.Write(outputfmt, DateTime.Now, text);
       if (GetOption('n').Equals("false"))
       {
         StdOut.WriteLine("");
@@ -114,7 +114,7 @@ namespace Shell.NET.Decho
         StreamWriter outFile = new StreamWriter(GetOption('a'), true);
         // The file receives only the joined arguments, without the date, and always ends with a
         // newline, ignoring -n.
-        outFile.WriteLine(prefix);
+        outFile.WriteLine(text);
         outFile.Close();
       }
       StdOut.SetColor();
