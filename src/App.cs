@@ -19,8 +19,7 @@ namespace Shell.NET.Decho
     [STAThread]
     static void Main(string[] args)
     {
-      LR.App.CmdLineApp _myApp = new App();
-      System.Environment.Exit( _myApp.Enter(args) );
+      System.Environment.Exit( new App().Enter(args) );
     }
 
     protected App()
